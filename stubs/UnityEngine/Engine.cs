@@ -63,18 +63,17 @@ namespace UnityEngine
 
             var _cols = SceneObjects().SelectMany(g => g._components.OfType<Collider>()).ToList();
             var _now = new HashSet<(int, int)>();
+            var _enter = new List<(Collider, Collider)>();
             for (int i = 0; i < _cols.Count; i++)
                 for (int j = i + 1; j < _cols.Count; j++)
-                {
-                    Collider a = _cols[i], b = _cols[j];
-                    if (!Overlap(a, b)) continue;
-                    var _pair = (Math.Min(a._id, b._id), Math.Max(a._id, b._id));
-                    _now.Add(_pair);
-                    if (_touching.Contains(_pair)) continue;
-                    a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
-                    b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
-                }
+                    if (Overlap(_cols[i], _cols[j]) && _now.Add((_cols[i]._id, _cols[j]._id)) && !_touching.Contains((_cols[i]._id, _cols[j]._id)))
+                        _enter.Add((_cols[i], _cols[j]));
             _touching = _now;
+            foreach (var (a, b) in _enter)
+            {
+                a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+                b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+            }
 
             foreach (var d in _destroys.Where(d => d.at <= _time + 1e-6).ToList())
             {

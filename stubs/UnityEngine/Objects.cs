@@ -45,7 +45,8 @@ namespace UnityEngine
         public GameObject(string name)
         {
             this.name = name;
-            transform = AddComponent<Transform>();
+            transform = new Transform { gameObject = this };
+            _components.Add(transform);
             Engine._objects.Add(this);
         }
 
