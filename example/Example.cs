@@ -229,6 +229,7 @@ public static class Example
         // 배 선택 : PlayerGrid 아래에는 셀만 둔다
         var ships = Ships();
         var select = Go("9_PlayerSelect");
+        select.AddComponent<CsPlayerKindClick>();
         var playerGrid = Go("PlayerGrid", select.transform);
         playerGrid.AddComponent<UIGrid>();
         var cells = playerGrid.AddComponent<CsPlayerGrid>();

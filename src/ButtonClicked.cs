@@ -7,7 +7,7 @@ using UnityEngine;
 public class ButtonClicked : MonoBehaviour {
     GUITexture _thisObjBtn;
     public GameObject _target;
-    public string _functionName = "Regame";
+    public string _functionName = "ReGame";
 
 	// Use this for initialization
 	void Start () {

@@ -402,7 +402,7 @@ public class CsGM : MonoBehaviour {
 	// 게임 다시 하기
 	public void ReGame () {
 		Time.timeScale = 1.0f;
-		Application.LoadLevel ("2_playScene");
+		Application.LoadLevel ("2_PlayScene");
 	}
 
 	// 게임 종료 하기
@@ -625,6 +625,8 @@ public class CsGM : MonoBehaviour {
 			StartCoroutine (GameEndTimeUpdate());
 			// 순위 조회 결과 체크
 			StartCoroutine (SearchUserGrade ());
+			// 이벤트 정보 조회
+			StartCoroutine (SearchEvent ());
 		} 
 		// 연결 실패
 		else {

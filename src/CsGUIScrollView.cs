@@ -52,7 +52,7 @@ public class CsGUIScrollView : MonoBehaviour
 			string _Data1 = _UserInfo[i].ToJson ();
 			CsNameScore _NameScore = JsonMapper.ToObject<CsNameScore> (_Data1);
 			
-			CellDataAdd(i + 1, _NameScore.ToString ());
+			CellDataAdd(i, _NameScore.ToString ());
 		}
 	}
 

@@ -21,6 +21,13 @@ public class CsPlayerKindClick : MonoBehaviour
 		}
 	}
 
+	// PlayerMessage 버튼 : 해당 번호의 셀을 누른 것과 같다
+	void OnClickedPlayer(int _playerNum)
+	{
+		index = _playerNum;
+		OnClick();
+	}
+
 	void OnClick()
 	{
 		// index넘버에 따른 주인공 숫자
