@@ -39,7 +39,7 @@ public abstract class GameTest : IDisposable
     }
 
     protected void StopServer() => server.StopAsync().Wait();
-    public void Dispose() => StopServer();
+    public void Dispose() => server.DisposeAsync().AsTask().Wait();
 
     protected string Post(string page, string form) => new HttpClient().PostAsync(url + "/games/" + page,
         new StringContent(form, Encoding.UTF8, "application/x-www-form-urlencoded")).Result.Content.ReadAsStringAsync().Result;
@@ -55,7 +55,7 @@ public abstract class GameTest : IDisposable
     // runs frames until an object with the tag is within the player's reach (at most 15 s)
     protected static GameObject Reach(string tag)
     {
-        Func<GameObject> find = () => GameObject.FindGameObjectsWithTag(tag).FirstOrDefault(g => g.transform.position.x * 360 is > -350 and < 400);
+        Func<GameObject> find = () => GameObject.FindGameObjectsWithTag(tag).FirstOrDefault(g => g.transform.position.x * 360 is > -350 and < 0);
         for (int i = 0; i < 300 && find() == null; i++) Run("wait 0.05");
         return find();
     }
