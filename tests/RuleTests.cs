@@ -35,7 +35,7 @@ public class RuleTests : GameTest
         }
         CsEnemyBoss._enemyBossHp = 0;
         Run("wait 1.6");
-        Assert.Single(GameObject.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>().Where(g => g.name == "BossDieEff"));
+        Assert.Single(GameObject.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>(), g => g.name == "BossDieEff");
         Assert.True(boss == null);
         Assert.False(CsGM._isBoss);
     }
