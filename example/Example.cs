@@ -183,8 +183,9 @@ public static class Example
     public static void StartScene()
     {
         NewRoot();
-        Music(Go("Main Camera"), "title_bgm");
-        Named("Main Camera").AddComponent<CsCamera>();
+        var camera = Go("Main Camera");
+        Music(camera, "title_bgm");
+        camera.AddComponent<CsCamera>();
         var gm = Go("StartGM").AddComponent<CsStartGM>();
         gm._ADManager = Go("ADManager");
         gm._ADManager.AddComponent<AdManager>();
@@ -256,8 +257,9 @@ public static class Example
     public static void PlayScene()
     {
         NewRoot();
-        Music(Go("Main Camera"), "play_bgm");
-        Named("Main Camera").AddComponent<CsCamera>();
+        var camera = Go("Main Camera");
+        Music(camera, "play_bgm");
+        camera.AddComponent<CsCamera>();
         var gmObj = Go("GM");
         var gm = gmObj.AddComponent<CsGM>();
         Music(gmObj, "back_bgm");
@@ -270,8 +272,9 @@ public static class Example
         }
         gm._nearBgObj = Go("NearBg");
         Art<CsNearBGMove>(gm._nearBgObj, "nearbg");
-        Box(Go("Remover", null, -760), 40, 2000);
-        Named("Remover").AddComponent<CsDelete>();
+        var remover = Go("Remover", null, -760);
+        Box(remover, 40, 2000);
+        remover.AddComponent<CsDelete>();
 
         // 오른쪽 끝 : 적 웨이브와 보스가 나오는 곳
         gm._PlayerObjPool = Go("PlayerObjPool", null, 700).transform;
