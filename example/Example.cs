@@ -100,7 +100,9 @@ public static class Example
         if (g.GetComponent<UIButton>() != null) what.Add("button");
         var audio = g.GetComponent<AudioSource>();
         if (audio != null) what.Add("audio " + (audio.enabled ? "on" : "off"));
-        return what.Count == 0 ? null : g.name + ": " + string.Join(", ", what);
+        var at = g.transform.position;
+        return what.Count == 0 ? null : g.name + ": " + string.Join(", ", what)
+            + " at " + (int)Math.Round(at.x / root.localScale.x) + "," + (int)Math.Round(at.y / root.localScale.y);
     }
 
     // ---- scene parts ----

@@ -167,7 +167,7 @@ public class JobTests : GameTest
         Run("click StartButton", "wait 0.2", "axis Horizontal 1", "wait 0.2");
         Assert.True(Obj("Player").transform.localPosition.x > -300);
         Run("wait 2", "axis Horizontal 0", "axis Vertical -1", "wait 2");
-        Assert.Equal((450f, -290f), (Obj("Player").transform.localPosition.x, Obj("Player").transform.localPosition.y));
+        Assert.Contains("Player: audio on at 450,-290", Show());
     }
 
     [Fact]
