@@ -205,6 +205,7 @@ public class CsGM : MonoBehaviour {
 
 		// ESC Key
 		if(Input.GetKeyDown(KeyCode.Escape)) {
+			Time.timeScale = 1.0f;
 			Application.LoadLevel("1_StartScene");
 		}
 
@@ -216,9 +217,9 @@ public class CsGM : MonoBehaviour {
 				CsNearBGMove._nearBGSpeed *= 1.1f;
 				CsEnemy._enemyBaseSpeed *= 1.1f;
 				CsPlayer._speed *= 1.1f;
-				_TimerForLevel = 0.0f;
 				_speedNum++;
 			}
+			_TimerForLevel = 0.0f;
 			// 보스가 있으면 회복진행하지 않음
 			if (!_isBoss) {
 				// 하트 상승
@@ -539,7 +540,7 @@ public class CsGM : MonoBehaviour {
 			UserMsg(20);
 		}
 		else {
-			StartCoroutine (SearchUserName (_text));
+			StartCoroutine (SearchUserName (_text2));
 		}
 	}
 

@@ -493,6 +493,7 @@ public class CsPlayer : MonoBehaviour
 			break;
 		case 2:
 			// Seven seconds of invincibility; the shield label counts down once per second.
+			StopCoroutine("UndeadTime");
 			StartCoroutine("UndeadTime", 7);
 			break;
 		case 3:

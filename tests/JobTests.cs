@@ -158,6 +158,11 @@ public class JobTests : GameTest
         Assert.Equal(-2.2f, CsEnemy._enemyBaseSpeed, 3);
         Assert.InRange(Obj("NearBg").transform.localPosition.x, -2560, -1280);
         Assert.InRange(GameObject.FindGameObjectsWithTag("BOMB").Length, 1, 20);
+        var gm = Obj("GM").GetComponent<CsGM>();
+        gm._TimerForLevelLim = 0.1f;
+        Obj("Player").GetComponent<CsPlayer>()._isUndead = true;
+        Run("wait 3");
+        Assert.InRange(gm._TimerForLevel, 0f, 0.1f);
     }
 
     [Fact]
@@ -282,8 +287,9 @@ public class JobTests : GameTest
         Run("click MenuButton", "wait 0.1");
         Assert.NotNull(Obj("StartGM"));
         Assert.False(CsStartGM._isOpenNotice);
-        Run("click StartButton", "wait 0.1", "key Escape", "wait 0.1");
+        Run("click StartButton", "wait 0.1", "click PauseButton", "key Escape", "wait 0.1");
         Assert.NotNull(Obj("StartGM"));
+        Assert.Equal(1f, Time.timeScale);
         Run("click StartButton", "wait 0.1", "click ExitButton");
         Assert.True(Engine.quit);
     }

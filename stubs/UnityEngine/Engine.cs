@@ -13,7 +13,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        class Routine { public MonoBehaviour owner; public IEnumerator e; public int frame; public double wake; }
+        class Routine { public MonoBehaviour owner; public IEnumerator e; public string name; public int frame; public double wake; }
 
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -199,12 +199,14 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Console.WriteLine(e.InnerException); }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator e)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator e, string name = null)
         {
-            var r = new Routine { owner = owner, e = e };
+            var r = new Routine { owner = owner, e = e, name = name };
             _routines.Add(r);
             Step(r);
         }
+
+        internal static void StopCoroutine(MonoBehaviour owner, string name) => _routines.RemoveAll(r => r.owner == owner && r.name == name);
 
         static void Step(Routine r)
         {

@@ -111,7 +111,8 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void StartCoroutine(string methodName, object value = null) =>
-            Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(this, Engine.Method(GetType(), methodName), value));
+            Engine.StartCoroutine(this, (IEnumerator)Engine.Invoke(this, Engine.Method(GetType(), methodName), value), methodName);
+        public void StopCoroutine(string methodName) => Engine.StopCoroutine(this, methodName);
     }
 
     public class Transform : Component, IEnumerable
