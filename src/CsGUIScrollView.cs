@@ -39,6 +39,7 @@ public class CsGUIScrollView : MonoBehaviour
 	
 	void OnHttpRequest(int id, WWW www)
 	{
+		CsWWWHelper.Instance.OnHttpRequest -= OnHttpRequest;	// 응답을 받으면 핸들러 해제
 		if (www.error != null) {
 			Debug.Log ("ERROR : "+www.error);
 			return ;

@@ -349,7 +349,7 @@ public class CsPlayer : MonoBehaviour
 					SelectSound (1);	// 피격음
 					// 플레이어 밀림
 					transform.localPosition = new Vector3(transform.localPosition.x - 700, transform.localPosition.y, transform.localPosition.z);
-					SelectSound(2);	// 에너지 업음
+					audio.PlayOneShot(_energeUpSound);	// 에너지 업음 (피격음을 끊지 않는다)
 					break;
 
 				}

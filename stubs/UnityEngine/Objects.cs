@@ -165,6 +165,7 @@ namespace UnityEngine
         internal bool _playing;
         public void Play() => _playing = true;
         public void Stop() => _playing = false;
+        public void PlayOneShot(AudioClip clip) { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 
