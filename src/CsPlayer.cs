@@ -387,7 +387,7 @@ public class CsPlayer : MonoBehaviour
 		if (_bossSelect == 1)
 		{
 			// A boss item (1) rolls 300 to 399. During a boss fight that maps only to 20 or 21;
-			// outside one it maps to 4 or the 90–99 boss spawns.
+			// outside one it maps only to the 90–99 boss spawns.
 			_iRand = UnityEngine.Random.Range(300, 400);
 		}
 		else
