@@ -582,10 +582,8 @@ public class CsPlayer : MonoBehaviour
 	IEnumerator EffectCall()
 	{
 		// Index 6 of _effectObj is the bomb-clear effect, so the array needs at least 7 entries.
-		int _iNum = 6;
-
 		// 폭탄 초기화 이펙트
-		GameObject _Eff1 = Instantiate(_effectObj[_iNum], transform.localPosition, Quaternion.identity) as GameObject;
+		GameObject _Eff1 = Instantiate(_effectObj[6], transform.localPosition, Quaternion.identity) as GameObject;
 		_Eff1.transform.parent = transform;
 		_Eff1.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 		_Eff1.transform.localPosition = Vector3.zero;
