@@ -165,27 +165,25 @@ public class CsStartGM : MonoBehaviour
             // 결과 값 확인 
             JsonData _Json = JsonMapper.ToObject(_www.text);
 
+            JsonData _UserInfo = _Json["UserInfo"];
+
+            int _dataCnt =  _UserInfo.Count;
+
+            // An empty list hides the event panel; only the first notice is shown.
+            if (_dataCnt > 0)
             {
-                JsonData _UserInfo = _Json["UserInfo"];
+                JsonData _User = _UserInfo[0];
 
-                int _dataCnt =  _UserInfo.Count;
+                _EventNews.SetActive(true);
+                _EventNews.transform.localPosition = Vector3.zero;
 
-                // An empty list hides the event panel; only the first notice is shown.
-                if (_dataCnt > 0)
-                {
-                    JsonData _User = _UserInfo[0];
+                string _noticeContents = _User["gn_contents"].ToString();
 
-                    _EventNews.SetActive(true);
-                    _EventNews.transform.localPosition = Vector3.zero;
-
-                    string _noticeContents = _User["gn_contents"].ToString();
-
-                    _EventNewsLB.text = _noticeContents;
-                }
-                else
-                {
-                    _EventNews.SetActive(false);
-                }
+                _EventNewsLB.text = _noticeContents;
+            }
+            else
+            {
+                _EventNews.SetActive(false);
             }
         }
         else
